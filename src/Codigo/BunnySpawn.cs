@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class BunnySpawn : MonoBehaviour
+{
+    readonly int min = -40;
+    readonly int max = 100;
+    readonly int amount = 4;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Spawn();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void Spawn()
+    {
+        for(int i=0; i < amount; i++)
+        {
+            Vector3 spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
+            while (spawnPosition.x > -10 && spawnPosition.x < 10 && spawnPosition.z > -10 && spawnPosition.z < 10)
+                spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
+
+            GameObject newBunny = Instantiate(Resources.Load("Bunny"), spawnPosition, Quaternion.identity) as GameObject;
+        }
+    }
+}
