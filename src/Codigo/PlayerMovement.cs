@@ -56,7 +56,7 @@ public class PlayerMovement : MonoBehaviour
 
             SetBunnyCount();
 
-            if (bunnyCount > 4)
+            if (bunnyCount > 3)
             {
                 winText.text = "YOU WON!";
                 gameObject.SetActive(false);
