@@ -75,8 +75,9 @@ public class Transform : Component
     public void LookAt(Transform target)
     {
         Vector3 direction = target.position - position;
-        if (direction.magnitude > 0)
-            forward = direction * (1 / direction.magnitude);
+        float distance = direction.magnitude;
+        if (distance > 0)
+            forward = direction * (1 / distance);
     }
 }
 
@@ -147,7 +148,7 @@ public static class Engine
                     && touching.Add((body, other)) && !contacts.Contains((body, other)))
                     body.GetComponent<MonoBehaviour>()?.Send("OnTriggerEnter", other);
         contacts = touching;
-        foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && b.gameObject.activeSelf))
+        foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeSelf))
             behaviour.Send("Update");
     }
 }
