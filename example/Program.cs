@@ -1,4 +1,4 @@
-// Plays Unity's part: the scene, its prefabs, the frames, and moves typed for the arrow keys.
+// Plays Unity's part: the scene, its prefabs, the frames and the arrow keys.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -12,7 +12,6 @@ public static class Program
         Input.Axes.Clear();
         GameObject player = Add("Player");
         player.AddComponent<Rigidbody>();
-        player.AddComponent<Collider>();
         PlayerMovement movement = player.AddComponent<PlayerMovement>();
         movement.speed = 10;
         movement.HP = Add().AddComponent<Text>();
@@ -46,7 +45,7 @@ public static class Program
         string line = "0 0 1";
         do
         {
-            string[] move = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] move = line.Split();
             if (move.Length != 3 || !float.TryParse(move[0], out float horizontal)
                 || !float.TryParse(move[1], out float vertical) || !int.TryParse(move[2], out int frames))
             {

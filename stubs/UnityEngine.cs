@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what src/Codigo calls, and Engine.Frame, Unity's frame loop.
+// Stand-in for Unity: what src/Codigo calls, and its frame loop, Engine.Frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,7 +31,6 @@ public class Object
         GameObject copy = (GameObject)original.MemberwiseClone();
         copy.components = copy.components.Select(c => (Component)c.MemberwiseClone()).ToList();
         copy.components.ForEach(c => c.gameObject = copy);
-        copy.transform = (Transform)copy.components[0];
         copy.transform.position = position;
         Engine.Objects.Add(copy);
         return copy;
@@ -44,10 +43,10 @@ public class GameObject : Object
 {
     public string tag;
     public bool activeSelf = true;
-    public Transform transform;
+    public Transform transform => (Transform)components[0];
     public List<Component> components = new();
 
-    public GameObject() => transform = AddComponent<Transform>();
+    public GameObject() => AddComponent<Transform>();
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -84,7 +83,7 @@ public class Transform : Component
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
+    public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
 }
 
 public class Collider : Component
@@ -105,7 +104,7 @@ public static class Random
 
 public static class Time
 {
-    public static float deltaTime;
+    public static float deltaTime, fixedDeltaTime = 0.02f;
 }
 
 public static class Input
@@ -124,10 +123,11 @@ public static class Engine
 {
     public static List<GameObject> Objects = new();
     static HashSet<(Rigidbody, Collider)> contacts = new();
+    static float lag;
 
     public static IEnumerable<T> Active<T>() => Objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>();
 
-    // As in Unity: Start, then physics and triggers, then Update.
+    // As in Unity: Start, FixedUpdate each fixedDeltaTime, physics, triggers, Update.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -137,14 +137,16 @@ public static class Engine
             behaviour.started = true;
             behaviour.Send("Start");
         }
+        for (lag += deltaTime; lag >= Time.fixedDeltaTime; lag -= Time.fixedDeltaTime)
+            foreach (MonoBehaviour behaviour in behaviours)
+                behaviour.Send("FixedUpdate");
         foreach (Rigidbody body in Active<Rigidbody>())
             body.transform.position += body.velocity * deltaTime;
 
         HashSet<(Rigidbody, Collider)> touching = new();
         foreach (Rigidbody body in Active<Rigidbody>())
             foreach (Collider other in Active<Collider>())
-                if (other.gameObject != body.gameObject && body.gameObject.activeSelf
-                    && Vector3.Distance(body.transform.position, other.transform.position) < 1
+                if (body.gameObject.activeSelf && Vector3.Distance(body.transform.position, other.transform.position) < 1
                     && touching.Add((body, other)) && !contacts.Contains((body, other)))
                     body.GetComponent<MonoBehaviour>()?.Send("OnTriggerEnter", other);
         contacts = touching;

@@ -42,9 +42,9 @@ public class GameTests
     {
         Input.Axes["Horizontal"] = 1;
         Input.Axes["Vertical"] = -1;
-        Engine.Frame(0.02f);
+        Engine.Frame(0.04f);
         Vector3 p = Frame(0, 0, 0, player.gameObject);
-        Assert.True(p.x > 0 && p.z == -p.x);
+        Assert.True(p.x > 0.01f && p.z == -p.x); // two fixed steps
     }
 
     [Fact]

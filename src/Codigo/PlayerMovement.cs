@@ -23,8 +23,8 @@ public class PlayerMovement : MonoBehaviour
         loseText.text = string.Empty;
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         float moveHorizontal = Input.GetAxis("Horizontal");
         float moveVertical = Input.GetAxis("Vertical");
