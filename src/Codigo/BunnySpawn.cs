@@ -25,7 +25,7 @@ public class BunnySpawn : MonoBehaviour
             while (spawnPosition.x > -10 && spawnPosition.x < 10 && spawnPosition.z > -10 && spawnPosition.z < 10)
                 spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
 
-            GameObject newBunny = Instantiate(Resources.Load("Bunny"), spawnPosition, Quaternion.identity) as GameObject;
+            Instantiate(Resources.Load("Bunny"), spawnPosition, Quaternion.identity);
         }
     }
 }

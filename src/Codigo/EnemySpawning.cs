@@ -27,7 +27,7 @@ public class EnemySpawning : MonoBehaviour
             while (spawnPosition.x > -10 && spawnPosition.x < 10 && spawnPosition.z > -10 && spawnPosition.z < 10)
                 spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
 
-            GameObject newEnemy = Instantiate(Resources.Load("Enemy"), spawnPosition, Quaternion.identity) as GameObject;
+            Instantiate(Resources.Load("Enemy"), spawnPosition, Quaternion.identity);
         }
     }
 
