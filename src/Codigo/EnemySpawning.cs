@@ -24,7 +24,7 @@ public class EnemySpawning : MonoBehaviour
         for (int i = 0; i < amount; i++)
         {
             Vector3 spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
-            while (spawnPosition.x > -10 && spawnPosition.x < 10 && spawnPosition.z > -10 && spawnPosition.z < 10)
+            while (spawnPosition.x > spawnMin && spawnPosition.x < spawnMax && spawnPosition.z > spawnMin && spawnPosition.z < spawnMax)
                 spawnPosition = new Vector3(Random.Range(min, max), 0, Random.Range(min, max));
 
             Instantiate(Resources.Load("Enemy"), spawnPosition, Quaternion.identity);
